@@ -1646,7 +1646,10 @@ public class PlayerController : MonoBehaviour
     {
         if ((Player.GetComponent<Animator>().GetCurrentAnimatorStateInfo(7).IsName("Special")) == true)
         {
-
+            controllerTemp.currentStamina -= SpecialStaminaCost;
+            SpecialCover.SetActive(true);
+            SpecialBtn.interactable = false;
+            SpecialCheck = true;
         }
     }
 
