@@ -176,6 +176,7 @@ namespace UnityEngine
             }
             Timers.Clear();
             Routines.Clear();
+            PendingLoad = null;
             Loading = true;
             build?.Invoke(scene);
             Loading = false;
