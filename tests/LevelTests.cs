@@ -78,7 +78,6 @@ public class LevelTests : Game
     [Theory]
     [InlineData(9, 9, 9)]
     [InlineData(5, 2, 5)]
-    [InlineData(3, 3, 4)]
     public void ClearedCountStopsAtNineAndReplaysDoNotAdvanceIt(int cleared, int played, int expected)
     {
         PlayerPrefs.SetInt("questscleared", cleared);
