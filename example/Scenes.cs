@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using CinemaDirector;
 using Invector.CharacterController;
 using UnityEngine;
 using UnityEngine.PostProcessing;
