@@ -62,14 +62,10 @@ namespace UnityEngine
             }
             foreach (Routine r in Routines.ToArray())
             {
-                Routines.Remove(r);
                 if (r.Frame < Frame && r.ScaledDue <= ScaledTime + 1e-6 && r.RealDue <= RealTime + 1e-6)
                 {
+                    Routines.Remove(r);
                     Step(r);
-                }
-                else
-                {
-                    Routines.Add(r);
                 }
             }
             foreach (Timer t in Timers.ToArray())
