@@ -552,8 +552,8 @@ public class PlayerController : MonoBehaviour
         PlayerPrefs.SetInt("playercash", (PlayerPrefs.GetInt("playercash") + LevelCoinsPayout));
         QuestCoinsEarnedText.text = LevelCoinsPayout.ToString();
         QuestClearCashTxt.text = PlayerPrefs.GetInt("playercash").ToString();
-        // Quest numbers are stored from 0 but shown from 1, so questmain 0 displays as "1".
-        QuestClearNumbTxt.text = (PlayerPrefs.GetInt("questmain") + 1).ToString();
+        // Quest numbers are stored from 0 but shown from 1, so questmainnew 0 displays as "1".
+        QuestClearNumbTxt.text = (PlayerPrefs.GetInt("questmainnew") + 1).ToString();
         MiniMap.SetActive(false);
         QuestClearPanel.SetActive(true);
         // The clear panel runs with the game frozen. The menu buttons load scenes through
@@ -633,11 +633,11 @@ public class PlayerController : MonoBehaviour
 
     public void PauseGame()
     {
-        // The pause text indexes QuestObjectives with "questmain", so the saved index must stay
+        // The pause text indexes QuestObjectives with "questmainnew", so the saved index must stay
         // inside that array.
         if (PlayerPrefs.GetInt("isquest") == 1)
         {
-            PauseMenuText.text = QuestObjectives[PlayerPrefs.GetInt("questmain")];
+            PauseMenuText.text = QuestObjectives[PlayerPrefs.GetInt("questmainnew")];
             IsQuestBtns.SetActive(true);
             NoQuestButtons.SetActive(false);
         }
@@ -688,7 +688,7 @@ public class PlayerController : MonoBehaviour
 
     private void GameOver()
     {
-        QuestFailedNumbTxt.text = (PlayerPrefs.GetInt("questmain") + 1).ToString();
+        QuestFailedNumbTxt.text = (PlayerPrefs.GetInt("questmainnew") + 1).ToString();
         MiniMap.SetActive(false);
         QuestFailedPanel.SetActive(true);
 
@@ -807,9 +807,10 @@ public class PlayerController : MonoBehaviour
     public void QuestAccept(int x)
     {
         // The quest flag and index are saved before the teleporter appears. QuestTransport reads
-        // "questmain" back to choose the scene.
+        // "questmain" back to choose the scene; the level reads "questmainnew", as from the menu.
         PlayerPrefs.SetInt("isquest", 1);
         PlayerPrefs.SetInt("questmain", x);
+        PlayerPrefs.SetInt("questmainnew", x);
         Resume2();
         QuestListPanel.SetActive(false);
         QuestTeleporter.SetActive(true);

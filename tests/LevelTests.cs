@@ -24,25 +24,30 @@ public class LevelTests : Game
         Player.PauseGame();
         Assert.StartsWith("No Quest Accepted", Player.PauseMenuText.text);
         Assert.True(On("NoQuestButtons"));
-        Player.QuestAccept(1);
+        Player.QuestAccept(2);
         Assert.Equal(1, Time.timeScale);
         Assert.True(On("QuestTeleporter") && On("QuestAccepted") && !On("QuestListPanel"));
         Player.PauseGame();
-        Assert.Equal(Player.QuestObjectives[1], Player.PauseMenuText.text);
+        Assert.Equal(Player.QuestObjectives[2], Player.PauseMenuText.text);
         Assert.True(On("IsQuestBtns") && !On("NoQuestButtons"));
         Player.QuestTransport();
         Wait(1);
-        Assert.Equal(3, Scene);
+        Assert.Equal(2, Scene);
         Assert.Equal(1, PlayerPrefs.GetInt("isquest"));
+        // A board quest past the first one advances progress, and its clear panel shows its number.
+        Player.PlayerIsAlive();
+        Wait(3.05f);
+        Assert.Equal(3, PlayerPrefs.GetInt("questscleared"));
+        Assert.Equal("3", Player.QuestClearNumbTxt.text);
         Load(1);
         Assert.Equal(0, PlayerPrefs.GetInt("isquest"));
+        Assert.True(On("QuestAcceptBtns[3]"));
     }
 
     [Fact]
     public void LevelClearPaysAdvancesAndMovesOn()
     {
         PlayerPrefs.SetInt("playercash", 100);
-        PlayerPrefs.SetInt("questmain", 4);
         PlayerPrefs.SetInt("questmainnew", 4);
         PlayerPrefs.SetInt("questscleared", 4);
         Load(2);
@@ -63,6 +68,7 @@ public class LevelTests : Game
         Assert.Equal(5, PlayerPrefs.GetInt("questmainnew"));
         Player.PlayerIsAlive();
         Wait(3.05f);
+        Assert.Equal("6", Player.QuestClearNumbTxt.text);
         Assert.Single(Player.MyAdPanels, p => p.activeSelf);
         Player.LevelClearMenu(2);
         Wait(1);
@@ -93,7 +99,7 @@ public class LevelTests : Game
     [Fact]
     public void GameOverShowsTheFailedMenu()
     {
-        PlayerPrefs.SetInt("questmain", 6);
+        PlayerPrefs.SetInt("questmainnew", 6);
         Load(2);
         Player.PlayerIsDead();
         Assert.Equal(Player.FailedMessage, Player.MessageTxt.text);
