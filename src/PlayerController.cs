@@ -1812,7 +1812,7 @@ public class PlayerController : MonoBehaviour
                 break;
             case 2:
                 // Giving up the sword locks that slot again and clears the equipped flag.
-                // SwordsManager then falls back to fists.
+                // SwordsManager then falls back to fists, and the slot shows locked again.
                 switch (PlayerPrefs.GetInt("currentitem"))
                 {
                     case 0:
@@ -1876,6 +1876,7 @@ public class PlayerController : MonoBehaviour
                         SwordsManager();
                         break;
                 }
+                SwordAvailabilityChecker();
              
                 SwordChancePanel.SetActive(false);
                 Resume2();

@@ -143,11 +143,10 @@ public class PlayerTests : Game
         Player.SwordChanceOptions(2);
         Assert.Equal(0, PlayerPrefs.GetInt("item0unlocked"));
         Assert.False(On("Swords[0]"));
+        Assert.True(On("SwordsLock[0]"));
         Assert.Equal(1, Time.timeScale);
         Player.ReduceSwordHealth();
         Assert.False(On("SwordChancePanel"));
-        Load(1);
-        Assert.True(On("SwordsLock[0]"));
     }
 
     [Fact]
