@@ -6,7 +6,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using AdvancedUtilities.Cameras;
+using Invector;
 using UnityEngine;
+using UnityEngine.PostProcessing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -105,7 +108,10 @@ static void Follow(string[] words, string rest)
     }
 }
 
-// What the screen shows: objects on or off, texts, fills, sprites, buttons and bar sizes.
+// What the screen shows: objects on or off, texts, fills, sprites, buttons, bar sizes, the bloom
+// and animators switched on or off, animators' controllers and integers, trails, the follow
+// camera's turning and shake, what the joystick and the AI react to, the time scale and the
+// ambient light.
 class Screen
 {
     Dictionary<(object, string), string> shown = new Dictionary<(object, string), string>();
@@ -114,11 +120,22 @@ class Screen
     public void Read(bool print)
     {
         Dictionary<(object, string), string> now = new Dictionary<(object, string), string>();
+        Color light = RenderSettings.ambientLight;
+        List<(object, string, string)> world = new List<(object, string, string)>
+        {
+            (typeof(Time), "scale", "time scale " + Time.timeScale.ToString("0.##", CultureInfo.InvariantCulture)),
+            (typeof(RenderSettings), "light", "ambient light " + Math.Round(light.r * 255) + " " + Math.Round(light.g * 255) + " " + Math.Round(light.b * 255))
+        };
+        Show(now, world, print, true);
         foreach (GameObject go in Engine.Objects)
         {
             List<(object, string, string)> parts = new List<(object, string, string)> { (go, "on", (go.activeSelf ? "+ " : "- ") + go.name) };
             foreach (Component c in go.GetComponents<Component>())
             {
+                if (c is Animator || c is PostProcessingBehaviour)
+                {
+                    parts.Add((c, "enabled", go.name + " " + c.GetType().Name + (((Behaviour)c).enabled ? " on" : " off")));
+                }
                 if (c is Text text)
                 {
                     parts.Add((c, "text", go.name + ": " + text.text));
@@ -127,6 +144,7 @@ class Screen
                 {
                     parts.Add((c, "fill", go.name + " fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture)));
                     parts.Add((c, "sprite", go.name + " shows " + image.sprite?.name));
+                    parts.Add((c, "touch", go.name + (image.raycastTarget ? " can be touched" : " can't be touched")));
                 }
                 else if (c is Button button)
                 {
@@ -136,17 +154,43 @@ class Screen
                 {
                     parts.Add((c, "size", go.name + " size " + rect.sizeDelta.x.ToString(CultureInfo.InvariantCulture) + " x " + rect.sizeDelta.y.ToString(CultureInfo.InvariantCulture)));
                 }
-            }
-            foreach ((object part, string kind, string value) in parts)
-            {
-                now[(part, kind)] = value;
-                // A new object shows only when it is on.
-                if (print && (shown.TryGetValue((part, kind), out string before) ? before != value : go.activeSelf))
+                else if (c is Animator animator)
                 {
-                    Console.WriteLine(value);
+                    parts.Add((c, "controller", go.name + " controller " + animator.runtimeAnimatorController?.name));
+                    foreach (KeyValuePair<string, int> integer in animator.integers)
+                    {
+                        parts.Add((c, integer.Key, go.name + " " + integer.Key + " " + integer.Value));
+                    }
+                }
+                else if (c is MeleeWeaponTrail trail)
+                {
+                    parts.Add((c, "trail", go.name + " trail " + (trail.Emit ? "on" : "off")));
+                }
+                else if (c is FollowCameraController camera)
+                {
+                    parts.Add((c, "turn", go.name + " turns " + camera.FollowRotation.AnglePerSecond.ToString(CultureInfo.InvariantCulture) + " degrees a second"));
+                    parts.Add((c, "shake", go.name + (camera.ScreenShake.Enabled ? " shakes" : " doesn't shake")));
+                }
+                else if (c is v_AIMotor ai)
+                {
+                    parts.Add((c, "tags", go.name + " detects " + string.Join(", ", ai.tagsToDetect)));
                 }
             }
+            Show(now, parts, print, go.activeSelf);
         }
         shown = now;
+    }
+
+    // Keeps each part; prints it when it changed, or when it is new and its object is on.
+    void Show(Dictionary<(object, string), string> now, List<(object, string, string)> parts, bool print, bool on)
+    {
+        foreach ((object part, string kind, string value) in parts)
+        {
+            now[(part, kind)] = value;
+            if (print && (shown.TryGetValue((part, kind), out string before) ? before != value : on))
+            {
+                Console.WriteLine(value);
+            }
+        }
     }
 }

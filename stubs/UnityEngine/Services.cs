@@ -161,7 +161,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        readonly Dictionary<string, int> integers = new Dictionary<string, int>();
+        public readonly Dictionary<string, int> integers = new Dictionary<string, int>();
         readonly Dictionary<int, string> states = new Dictionary<int, string>();
 
         public void SetInteger(string name, int value)
