@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The Magic Wave's time effect: slows the game, then brings normal speed back after Duration
-/// real seconds.
+/// real seconds, unless a pause or panel has set another speed meanwhile.
 /// </summary>
 public class TimeControlSO : ScriptableObject
 {
@@ -21,7 +21,11 @@ public class TimeControlSO : ScriptableObject
     IEnumerator RestoreTime(GameObject Runner)
     {
         yield return new WaitForSecondsRealtime(Duration);
-        Time.timeScale = 1;
+        // A pause or panel that stopped the game meanwhile keeps it stopped; its resume restores speed.
+        if (Time.timeScale == SlowTimeScale)
+        {
+            Time.timeScale = 1;
+        }
         Destroy(Runner);
     }
 }

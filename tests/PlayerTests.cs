@@ -244,6 +244,12 @@ public class PlayerTests : Game
         Wait(1.6f);
         Assert.Equal(1, Time.timeScale);
         Assert.Null(Find("TimeControlRunner"));
+        // A pause during the slow motion stays paused until its own resume.
+        Player.SpecialAttack1();
+        Player.PauseGame();
+        Wait(1.6f);
+        Assert.Equal(0, Time.timeScale);
+        Player.PauseMenu(2);
         Player.SwordEquip(2);
         Player.SpecialAttack2();
         Assert.Equal(2, body.GetInteger("SpecialNumb"));
