@@ -230,12 +230,13 @@ public class PlayerController : MonoBehaviour
         }
 
         // IsSwordCheck is static, so any script can raise it without holding a reference to this
-        // one. It is polled once per frame here. It refreshes the lock icons and the repair texts,
-        // then closes the sword chance panel and unpauses. It is cleared straight away so that
-        // this work runs only once for each request.
+        // one. It is polled once per frame here. It refreshes the lock icons, the held sword's
+        // health fill and the repair texts, then closes the sword chance panel and unpauses. It is
+        // cleared straight away so that this work runs only once for each request.
         if (IsSwordCheck == true)
         {
             SwordAvailabilityChecker();
+            SwordsManager();
             UpdateSCTexts();
             IsSwordCheck = false;
             SwordChancePanel.SetActive(false);

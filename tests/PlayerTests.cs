@@ -136,6 +136,7 @@ public class PlayerTests : Game
         Engine.RunFrame();
         Assert.Equal(700, PlayerPrefs.GetInt("playercash"));
         Assert.Equal(1f, PlayerPrefs.GetFloat("item0health"));
+        Assert.Equal(1f, Player.SwordHealthFill.fillAmount);
         Assert.False(On("SwordChancePanel") || On("ShopMessagePanel"));
         Assert.Equal(1, Time.timeScale);
         Player.SwordEquip(0);
