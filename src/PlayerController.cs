@@ -1104,7 +1104,7 @@ public class PlayerController : MonoBehaviour
         }
 
         CurrentSword = null;
-        PlayerPrefs.SetFloat("Sword?", 0);
+        PlayerPrefs.SetInt("Sword?", 0);
         PlayerAnim.runtimeAnimatorController = AnimUnarmed;
         SwordHealthOnOff(false);
         UnArmedCollidersOnOff(true);
